@@ -108,7 +108,7 @@ public static class Program
 
 	static void Show(GameObject go)
 	{
-		Console.WriteLine(go.name + (go.activeInHierarchy ? " (live)" : " (not live)") + " at " + go.transform.position);
+		Console.WriteLine(go.name + (go.activeInHierarchy ? " (live)" : " (not live)") + " at " + go.transform.position + ", turned " + go.transform.eulerAngles);
 		for (int i = 0; i < go.transform.childCount; i++)
 			Console.WriteLine("  child " + i + " " + go.transform.GetChild(i).name + (go.transform.GetChild(i).gameObject.activeSelf ? " active" : " inactive"));
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())

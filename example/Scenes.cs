@@ -41,8 +41,7 @@ public static class Scenes
 	{
 		Engine.Reset();
 		GameObject canvas = Make("Canvas", null, 0, 0, 0, 14, 1, 6, 12);
-		GameObject carCanvas = Make("CarCanvas", null, 0, 0, 0, 4);
-		carCanvas.SetActive(false);
+		GameObject carCanvas = Make("CarCanvas", null, 0, 0, 0, 4, 0, 1, 2, 3);
 		GameObject car = Make("SecurityCar", null, 10, 0, 0, 12, 11);
 		car.tag = "Player";
 		car.AddComponent<Rigidbody>().drag = 500;

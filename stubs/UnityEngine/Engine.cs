@@ -9,8 +9,8 @@
 //   Engine.drawn                   what the last OnGUI drew.
 //   PlayerPrefs.Dump()             every saved setting as KEY=VALUE.
 // Contacts: pairs of enabled box colliders on live objects under different topmost parents that overlap.
-// Each side's object, and the object of the Rigidbody it is part of, gets OnTriggerEnter (either is a
-// trigger) or OnCollisionEnter once when the contact begins, and OnTriggerExit when a trigger contact ends.
+// Each side's object, and the object of the Rigidbody it is part of, gets OnTriggerExit when a trigger
+// contact has ended, then OnTriggerEnter (either is a trigger) or OnCollisionEnter once when a contact begins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -108,7 +108,7 @@ namespace UnityEngine
 			if (transform.parent != null)
 				transform.parent.children.Remove(transform);
 			GameObject go = transform.gameObject;
-			go.destroyed = true;
+			go.destroyed = transform.destroyed = true;
 			foreach (Component component in go.components)
 				component.destroyed = true;
 			objects.Remove(go);
@@ -160,12 +160,12 @@ namespace UnityEngine
 						foreach (GameObject go in Receivers(boxes[j]))
 							now.Add((go, boxes[i], trigger));
 					}
-			foreach ((GameObject go, Collider other, bool trigger) in now)
-				if (!contacts.Contains((go, other, trigger)))
-					SendAll(go, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)other : new Collision());
 			foreach ((GameObject go, Collider other, bool trigger) in contacts)
 				if (trigger && !now.Contains((go, other, trigger)))
 					SendAll(go, "OnTriggerExit", other);
+			foreach ((GameObject go, Collider other, bool trigger) in now)
+				if (!contacts.Contains((go, other, trigger)))
+					SendAll(go, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)other : new Collision());
 			contacts = now;
 		}
 

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		static bool Dead(Object o) { return (object)o == null || o.destroyed; }
@@ -86,6 +86,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Transform transform { get { return gameObject.transform; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() where T : Component
 		{
