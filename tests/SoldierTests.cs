@@ -149,6 +149,10 @@ public class SoldierTests
 		waypoints convict = Meet("Convict");
 		Control.AttackingEnemyDecPower();
 		Assert.Equal(4, convict.enemyPower);
+		Find("ContractKiller").transform.position = Vector3.zero;
+		Engine.Run(0.02f);
+		Control.AttackingEnemyDecPower();
+		Assert.Equal(4, convict.enemyPower);
 		waypoints prisoner = Meet("Prisoner");
 		Control.AttackingEnemyDecPower();
 		Assert.Equal(0, prisoner.enemyPower);
@@ -175,6 +179,7 @@ public class SoldierTests
 		Engine.Run(0.1f);
 		Assert.True(!convict.patroling && convict.soliderEnemy == Find("ContractKiller").transform);
 		Assert.Equal(90, convict.transform.eulerAngles.y, 1);
+		Assert.True(Meet("Prisoner").patroling);
 	}
 
 	[Fact]

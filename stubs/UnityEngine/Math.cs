@@ -116,8 +116,7 @@ namespace UnityEngine
 
 		static float Degrees(float radians)
 		{
-			float degrees = radians / Mathf.Deg2Rad % 360;
-			return degrees < 0 ? degrees + 360 : degrees;
+			return (radians / Mathf.Deg2Rad % 360 + 360) % 360;
 		}
 	}
 
