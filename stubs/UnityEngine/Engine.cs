@@ -113,7 +113,7 @@ namespace UnityEngine
 				component.destroyed = true;
 			objects.Remove(go);
 			foreach (Coroutine routine in coroutines)
-				if (routine.owner.gameObject == go)
+				if (routine.owner.destroyed)
 					routine.done = true;
 		}
 
