@@ -72,7 +72,8 @@ public class Gui_Aim : MonoBehaviour
 		
 		RaycastHit hit;
 		
-		Vector3 rayPosition = new Vector3(position.center.x + 0, position.center.y + 0, 0);
+		// GUI y runs down from the top, screen y up from the bottom.
+		Vector3 rayPosition = new Vector3(position.center.x + 0, Screen.height - position.center.y, 0);
 		rayPositionFinal = Camera.main.ScreenToViewportPoint(rayPosition);
         Ray ray = Camera.main.ViewportPointToRay(rayPositionFinal);
         if (Physics.Raycast(ray, out hit, Mathf.Infinity)) 
@@ -87,6 +88,10 @@ public class Gui_Aim : MonoBehaviour
 			{
             // flag false makes OnGUI draw the red crosshair.
             flag = false;
+
+				// Aim that moves on from an enemy's body stops that enemy's drain.
+				if(currentEnemy && currentEnemy != hit.collider.gameObject)
+				currentEnemy.gameObject.transform.parent.parent.GetComponent<Enemy_Status>().kill = false;
 
 				if(fireStatus)
 				{
@@ -145,7 +150,6 @@ public class Gui_Aim : MonoBehaviour
 
 			else
 			{
-            // If the ray hits nothing at all, flag and currentEnemy keep last frame's values.
             flag = true;
 
 				if(currentEnemy)
@@ -155,6 +159,17 @@ public class Gui_Aim : MonoBehaviour
 			
 			
 			}
+        }
+
+        // Aim on empty sky ends the drain and the red crosshair as aim on any other object does.
+        else
+        {
+            flag = true;
+
+				if(currentEnemy)
+				currentEnemy.gameObject.transform.parent.parent.GetComponent<Enemy_Status>().kill = false;
+
+			currentEnemy= null;
         }
 		
 

@@ -109,7 +109,7 @@ public class SoldierControl : MonoBehaviour
                 action.C2BackRun();
             print("back");
         }
-        else if (x > limitY && y <= limitX && y >= -limitX)
+        else if (x > limitX && y <= limitY && y >= -limitY)
         {
             // Turning is skipped while firing so the aim direction holds. The run animation still
             // plays.
@@ -121,7 +121,7 @@ public class SoldierControl : MonoBehaviour
                 action.C2Run();
             print("right");
         }
-        else if (x < -limitY && y <= limitX && y >= -limitX)
+        else if (x < -limitX && y <= limitY && y >= -limitY)
         {
             if (!fireButtonStatus)
                 transform.Rotate(Vector3.up, -speedRotateAngle * Time.deltaTime);

@@ -84,7 +84,7 @@ public class waypoints : MonoBehaviour
 	
 		
 		
-		if(isConvict)
+		if(isConvict && enemyPower > 0)
 		{
 		transform.GetChild(4).gameObject.SetActive(true);
 		transform.GetChild(5).gameObject.SetActive(true);

@@ -78,6 +78,40 @@ public class SniperTests
 		Assert.Equal(0, enemy.enemyPower);
 	}
 
+	// Fire held on the body while the view turns, released later: what the enemy lost after the turn.
+	static int DrainAfterTurning(Enemy_Status enemy, float xaxis)
+	{
+		Aim.OnPointerDownFire();
+		Engine.Run(0.1f);
+		PlayerPrefs.SetFloat("xaxis", xaxis);
+		Engine.Run(0.2f);
+		PlayerPrefs.SetFloat("xaxis", 0);
+		int left = enemy.enemyPower;
+		Engine.Run(0.3f);
+		Aim.OnPointerUpFire();
+		Engine.Run(0.3f);
+		return left - enemy.enemyPower;
+	}
+
+	[Fact]
+	public void TheDrainFollowsTheAim()
+	{
+		// Held fire turned from Enemy1's body to the sky and released there.
+		Assert.Equal(0, DrainAfterTurning(AimAtBody(), 1));
+		Assert.True(Aim.flag);
+		// Held fire turned straight onto Enemy2's body, set beside Enemy1's.
+		Enemy_Status enemy = AimAtBody();
+		Find("Enemy2").transform.position = new Vector3(0.65f, 1, 20);
+		Assert.Equal(0, DrainAfterTurning(enemy, 0.1f));
+		Assert.InRange(Find("Enemy2").GetComponent<Enemy_Status>().enemyPower, 1, 8);
+		// A crosshair set below the centre aims below it, at Enemy1's body.
+		Scenes.Sniper();
+		Aim.aimAdjustment = 1.8f;
+		Engine.Run(0.02f);
+		Fire(0.3f);
+		Assert.InRange(Find("Enemy1").GetComponent<Enemy_Status>().enemyPower, 1, 8);
+	}
+
 	[Fact]
 	public void HealthBarShrinksWithPowerAndGoesAtZero()
 	{
