@@ -73,7 +73,7 @@ public class Gui_Aim : MonoBehaviour
 		RaycastHit hit;
 		
 		// GUI y runs down from the top, screen y up from the bottom.
-		Vector3 rayPosition = new Vector3(position.center.x + 0, Screen.height - position.center.y, 0);
+		Vector3 rayPosition = new Vector3(position.center.x, Screen.height - position.center.y, 0);
 		rayPositionFinal = Camera.main.ScreenToViewportPoint(rayPosition);
         Ray ray = Camera.main.ViewportPointToRay(rayPositionFinal);
         if (Physics.Raycast(ray, out hit, Mathf.Infinity)) 
