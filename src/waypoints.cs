@@ -44,9 +44,9 @@ public class waypoints : MonoBehaviour
 		 if(patroling)
 		 {
 		 // The turn rate is 2 radians per second.
-		 float str = 2 * Time.deltaTime;
+		 float step = 2 * Time.deltaTime;
 		 Vector3 targetDir = waypoint.GetChild(i).position - transform.position;		 
-		 Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, str, 1000);
+		 Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 1000);
 		 transform.rotation = Quaternion.LookRotation(newDir);
 		 }
 
