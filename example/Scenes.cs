@@ -139,7 +139,7 @@ public static class Scenes
 		GameObject respawn = Make("Respawn", null, 0, 0, 0);
 		EnemySponner sponner = respawn.AddComponent<EnemySponner>();
 		sponner.enemies = new GameObject[5];
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < sponner.enemies.Length; i++)
 		{
 			sponner.enemies[i] = Enemy("Template" + (i + 1), "enemy" + (i + 1), 8 * i - 12, 30, respawn.transform, respawn, sniper);
 			sponner.enemies[i].SetActive(false);
